@@ -243,6 +243,9 @@ namespace com.pelsalio.starsdk
 				{
 					jd["msg"] = msg["msg"];
 				}
+				jd["code"] = code;
+				TestObj.SendMessage(loginCallBack,jd.ToJson(),SendMessageOptions.RequireReceiver);
+				return;
 			}
 			VerifyLogin();
 		}
@@ -309,7 +312,7 @@ namespace com.pelsalio.starsdk
 					for(int i=0;i<j.Count;i++)
 					{
 						_details.Add(new StarSkuDetail().setData(j[i]));
-						Debug.Log("==============="+"StarSDKSkuDetailsCallBack"+"======details=========="+_details[0].fpid);
+						Debug.Log("==============="+"StarSDKSkuDetailsCallBack"+"======details=========="+_details[i].fpid);
 					}
 				}
 			}
@@ -404,10 +407,10 @@ namespace com.pelsalio.starsdk
 		public void login_t (JsonData data)
 		{
 			JsonData jsondata = new JsonData();
-			if(data.Contains("err"))
+			if(data.Contains("err") || data.Contains("code"))
 			{
 				jsondata["code"] = "-1";
-				jsondata["msg"] = data["err"].ToString();
+				jsondata["msg"] = (data.Contains("err") ? data["err"] : data["msg"]).ToString();
 				TestObj.SendMessage("StarSDKLoginCallBack",jsondata.ToJson(),SendMessageOptions.RequireReceiver);
 			}
 			else

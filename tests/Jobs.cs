@@ -95,6 +95,7 @@ public class Jobs : IDisposable
     {
         Run("register", "alice", "pw1", "a@x.org");
         Assert.Matches("OnLogin \\{\"uid\":\"\\d+\",\"sessionkey\":\"\\w+\",\"code\":\"0\"\\}", Run("login", "alice", "pw1"));
+        Assert.False(PlayerPrefs.HasKey("passwordLogin"));
         Assert.Contains("OnLogin {\"msg\":\"wrong username or password\",\"code\":\"-1\"}", Run("login", "alice", "wrong"));
     }
 

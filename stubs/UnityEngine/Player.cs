@@ -8,6 +8,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Runtime.InteropServices;
 using System.Text.Json.Nodes;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -62,21 +63,27 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, string> prefs = new Dictionary<string, string>();
         public static void SetString(string key, string value) { prefs[key] = value; }
+        public static void DeleteKey(string key) { prefs.Remove(key); }
+        public static bool HasKey(string key) => prefs.ContainsKey(key);
     }
 
     // An HTTP GET that runs in the background from the moment it is made.
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient http = new HttpClient();
+        readonly CancellationTokenSource cancel = new CancellationTokenSource();
         readonly Task<string> request;
 
-        public WWW(string url) { request = http.GetStringAsync(url); }
+        public WWW(string url) { request = http.GetStringAsync(url, cancel.Token); }
 
         public bool isDone => request.IsCompleted;
         public string error => request.IsFaulted ? request.Exception.InnerException.Message : null;
         public string text => request.IsCompletedSuccessfully ? request.Result : string.Empty;
 
         public static string EscapeURL(string s) => Uri.EscapeDataString(s);
+
+        // Stops the request if it still runs.
+        public void Dispose() { cancel.Cancel(); }
     }
 
     // Loads a prefab from the Resources folders that the build copies beside the program. A prefab

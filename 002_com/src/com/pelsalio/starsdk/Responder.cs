@@ -72,6 +72,7 @@ namespace com.pelsalio.starsdk
 				CallOver();
 			}
 			Count--;
+			www.Dispose();
 			www = null;
 			yield break;
 		}

@@ -417,7 +417,7 @@ namespace com.pelsalio.starsdk
 			{
 				///Start_记录最近登录信息
 				PlayerPrefs.SetString("userNameLogin",userNameStr);
-				PlayerPrefs.SetString("passwordLogin",passwordStr);
+				PlayerPrefs.DeleteKey("passwordLogin");
 				Debug.Log("userNameLogin:"+userNameStr);
 				///End_记录最近登录信息
 

@@ -20,15 +20,14 @@ public class StarADS : MonoBehaviour {
         /// </summary>
         public StarADSConnector Create(string type) {
 
-            string connnectorClass = "com.xl.starads." + type + "Connector";
-            Type targetClass = Type.GetType(connnectorClass);
+            string connectorClass = "com.xl.starads." + type + "Connector";
+            Type targetClass = Type.GetType(connectorClass);
             StarADSConnector connector = (StarADSConnector)gameObject.AddComponent(targetClass);
           
-            Type ADSInfoSetType = adsInfoSet.GetType();
-            ADSSet tempADSInfoSet = (ADSSet)ADSInfoSetType.GetField(type).GetValue(adsInfoSet);
+            ADSSet adsSet = (ADSSet)adsInfoSet.GetType().GetField(type).GetValue(adsInfoSet);
 
             System.Reflection.MethodInfo methodInfo = targetClass.GetMethod("init");
-            methodInfo.Invoke(connector, new object [] { tempADSInfoSet,gameObject});
+            methodInfo.Invoke(connector, new object [] { adsSet,gameObject});
 
             return connector;
         }

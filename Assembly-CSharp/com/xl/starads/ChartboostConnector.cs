@@ -14,8 +14,7 @@ public class ChartboostConnector: StarADSConnector
 
     public override void init(ADSSet adsInfoSet,GameObject gameobject)
     {
-        // Equals StarADSType.Type_Chartboost.
-        type = "Chartboost";
+        type = StarADSType.Type_Chartboost;
         ChartboostSet set = (ChartboostSet)adsInfoSet;
         Debug.Log("AppId:" + set.AppId);
         Chartboost.CreateWithAppId(set.AppId, set.Signature);

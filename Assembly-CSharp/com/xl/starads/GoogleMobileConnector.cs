@@ -14,8 +14,7 @@ public class GoogleMobileConnector: StarADSConnector
 
     public override void init(ADSSet adsInfoSet,GameObject gameobject)
     {
-        // Equals StarADSType.Type_GoogleMobile.
-        type = "GoogleMobile";
+        type = StarADSType.Type_GoogleMobile;
         GoogleMobileSet set = (GoogleMobileSet)adsInfoSet;
         Debug.Log("InterstitialAd:" + set.InterstitialAd);
 

@@ -14,8 +14,7 @@ public class InMobiConnector: StarADSConnector
 
     public override void init(ADSSet adsInfoSet,GameObject gameobject)
     {
-        // Equals StarADSType.Type_InMobi.
-        type = "InMobi";
+        type = StarADSType.Type_InMobi;
         InMobiSet set = (InMobiSet)adsInfoSet;
         Debug.Log("AccountId:" + set.AccountId);
         InMobiSdk.Init(set.AccountId);

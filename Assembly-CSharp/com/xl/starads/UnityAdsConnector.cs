@@ -23,9 +23,8 @@ public class UnityAdsConnector: StarADSConnector
 
     public override void init(ADSSet adsInfoSet,GameObject gameobject)
     {
-        // Passed with every event so listeners can tell which network raised it; equals
-        // StarADSType.Type_UnityAds.
-        type = "UnityAds";
+        // Passed with every event so listeners can tell which network raised it.
+        type = StarADSType.Type_UnityAds;
         // Reflection needs a public field named AccountId on the passed settings, as on
         // UnityAdsSet; otherwise GetField returns null and the call throws.
         AccountId = (string)adsInfoSet.GetType().GetField("AccountId").GetValue(adsInfoSet);

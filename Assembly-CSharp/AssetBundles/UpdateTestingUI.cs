@@ -102,7 +102,7 @@ namespace AssetBundles
             while (owner.isInNetDoloading)
             {
                 downloadInfo.text = String.Format("{0:f2}% ({1:f2}M/{2:f2}M)",
-                    (int)((owner.netProgress * 10000)) / 100.0f,
+                    (int)(owner.netProgress * 10000) / 100.0f,
                     owner.currentNetDownloadSize / 1024f / 1024f,
                     owner.totalNetDownloadSize / 1024f / 1024f);
                 downloadProgress.value = owner.netProgress;
